@@ -57,9 +57,9 @@ public static class GlobalVars
             Achiev[5] = PlayerPrefs.GetInt("Achiev6") == 1 ? true : false;
             Achiev[6] = PlayerPrefs.GetInt("Achiev7") == 1 ? true : false;
             Achiev[7] = PlayerPrefs.GetInt("Achiev8") == 1 ? true : false;
-			// Stored 1 means audio paused (muted).
-			AudioListener.pause = PlayerPrefs.GetInt("Sound") == 1 ? true : false;
         }
+		// Stored 1 means audio paused (muted); read apart, since SoundBtn saves it alone.
+		AudioListener.pause = PlayerPrefs.GetInt("Sound") == 1 ? true : false;
     }
     
 	/// <summary>
