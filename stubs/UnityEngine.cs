@@ -253,7 +253,7 @@ namespace UnityEngine
 		private static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		/// <summary>The text asset Resources/path.txt beside the game's assembly.</summary>
-		public static Object Load(string path) => new TextAsset { name = path, text = File.ReadAllText(Path.Combine(Root, path + ".txt")) };
+		public static Object Load(string path) => new TextAsset { text = File.ReadAllText(Path.Combine(Root, path + ".txt")) };
 
 		/// <summary>One sprite per file of Resources/path, in file-name order, named after the file.</summary>
 		public static Object[] LoadAll(string path, Type systemTypeInstance) => Directory.GetFiles(Path.Combine(Root, path)).OrderBy(f => f, StringComparer.Ordinal)
