@@ -76,8 +76,7 @@ public class Achievement : MonoBehaviour
 	/// </summary>
 	public IEnumerator GotoMain()
 	{
-		// Needs a Fading component on this object. BeginFade returns fadeSpeed, so the wait is 0.8
-		// s while a full fade takes 1 / 0.8 = 1.25 s.
+		// Needs a Fading component on this object. BeginFade returns the time a full fade takes.
 		float fadeTime = gameObject.GetComponent<Fading>().BeginFade(1);
 		yield return new WaitForSeconds (fadeTime);
 		SceneManager.LoadScene("Main");

@@ -209,7 +209,7 @@ public class BoardManager : MonoBehaviour
 	public IEnumerator ChangeLevel(int newLvl)
 	{
 		Fading fading = GetComponent<Fading>();
-		yield return new WaitForSeconds (fading.fadeSpeed);
+		yield return new WaitForSeconds (1 / fading.fadeSpeed);
 		LoadLevel(newLvl);
 		fading.BeginFade(-1);
 	}

@@ -29,7 +29,7 @@ public class Fading : MonoBehaviour
 	public float BeginFade(int Direction)
 	{
 		fadeDir = Direction;
-		// This is the speed, not a duration in seconds.
-		return fadeSpeed;
+		// The time a full fade takes, in seconds.
+		return 1 / fadeSpeed;
 	}
 }

@@ -35,7 +35,7 @@ public class GameMenu : MonoBehaviour
 	/// </summary>
 	public IEnumerator GotoMain()
 	{
-		yield return new WaitForSeconds (GetComponent<Fading>().fadeSpeed);
+		yield return new WaitForSeconds (1 / GetComponent<Fading>().fadeSpeed);
 		SceneManager.LoadScene("Main");
 	}
 }
