@@ -49,8 +49,7 @@ public class LightManager : ElementManager
 		{
 			sprite = GlobalVars.TexLight[Color * 2 + 1] as Sprite;
 		}
-		SpriteRenderer fromSprite = GetComponent<SpriteRenderer>();
-		fromSprite.sprite = sprite;
+		GetComponent<SpriteRenderer>().sprite = sprite;
 	}
 	public void LightOff()
 	{
@@ -66,7 +65,6 @@ public class LightManager : ElementManager
 		{
 			sprite = GlobalVars.TexLight[Color * 2 + 1] as Sprite;
 		}
-		SpriteRenderer fromSprite = GetComponent<SpriteRenderer>();
-		fromSprite.sprite = sprite;
+		GetComponent<SpriteRenderer>().sprite = sprite;
 	}
 }
