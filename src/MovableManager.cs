@@ -13,7 +13,7 @@ public class MovableManager : ElementManager
 	void Update()
 	{
 		int showHelp = GlobalVars.Board.GetHelpVal();
-		if(showHelp == 3)
+		if(showHelp == GlobalVars.HelpNb)
 		{
 			this.Case.SetActive(true);
 		}
